@@ -1,0 +1,73 @@
+using System.Linq;
+using System.Net;
+using System.Net.NetworkInformation;
+
+
+namespace Fortress.Pronect.NetworkAdapter
+{
+    public class NetworkInterfaceViewModel
+    {
+        /// <summary>
+        /// Both address properties are read live from the interface on every access.
+        /// </summary>
+        public IPAddress IpAddress => GetIpAddress();
+
+        public IPAddress SubnetMask => GetSubnetMask();
+
+        /// <summary>
+        /// Is interface up and running
+        /// </summary>
+        public bool IsOperational => GetIsOperational();
+
+        public NetworkInterface Interface { get; private set; }
+
+        public NetworkInterfaceViewModel(NetworkInterface networkInterface)
+        {
+            Interface = networkInterface;
+        }
+
+        public override string ToString()
+        {
+            return $"{Interface.Name}  [{IpAddress}]";
+        }
+
+        private IPAddress GetIpAddress()
+        {
+            foreach (var unicastIpAddressInformation in Interface.GetIPProperties().UnicastAddresses)
+            {
+                if (unicastIpAddressInformation.Address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
+                {
+                    return unicastIpAddressInformation.Address;
+                }
+            }
+
+            return IPAddress.None;
+        }
+
+        private IPAddress GetSubnetMask()
+        {
+            return Interface.GetIPProperties().UnicastAddresses
+                       .Where(u => u.Address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
+                       .Select(i => i.IPv4Mask)
+                       .FirstOrDefault()
+                   ?? IPAddress.None;
+        }
+
+        /// <summary>
+        /// Re-reads the interface before checking status, so the result reflects the current state
+        /// rather than the stored snapshot.
+        /// </summary>
+        private bool GetIsOperational()
+        {
+            Refresh();
+            return Interface.OperationalStatus == OperationalStatus.Up;
+        }
+
+        public void Refresh()
+        {
+            // If the adapter has been removed, Interface becomes null and any later member access
+            // throws.
+            Interface = NetworkInterface.GetAllNetworkInterfaces().FirstOrDefault(i => i.Id == Interface.Id);
+        }
+    }
+}
