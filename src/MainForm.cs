@@ -201,8 +201,10 @@ namespace Fortress.Pronect
 				try
 				{
 					// Opens the module's web page in the default browser; a failure to start it is
-					// reported as a communication failure.
-					System.Diagnostics.Process.Start($"http://{module.IpAddress}/");
+					// reported as a communication failure. Mono can't shell-execute a URL, so on Unix
+					// xdg-open starts the default browser.
+					var url = $"http://{module.IpAddress}/";
+					System.Diagnostics.Process.Start(Environment.OSVersion.Platform == PlatformID.Unix ? new System.Diagnostics.ProcessStartInfo("xdg-open", url) : new System.Diagnostics.ProcessStartInfo(url));
 				}
 				catch (Exception ex)
 				{
@@ -210,7 +212,7 @@ namespace Fortress.Pronect
 					return Task.FromResult(ModuleOperationResult.CommunicationFailure);
 				}
 
-				return Task.FromResult(ModuleOperationResult.Success);
+				return Task.FromResult(ModuleOperationResult.Succeeded);
 			}, "Show web page", "Show web page", true);
 		}
 
