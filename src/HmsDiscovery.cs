@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.NetworkInformation;
+using System.Net.Sockets;
 using System.Threading.Tasks;
 using Fortress.Pronect.NetworkAdapter;
-using System.Net.Sockets;
 using Hms.Net.Hicp;
 using NLog;
 
