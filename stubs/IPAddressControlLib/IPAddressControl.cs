@@ -13,11 +13,12 @@ namespace IPAddressControlLib
         public bool AutoHeight { get; set; }
 
         /// <summary>
-        /// The address typed in, or null when the text is not an IPv4 address.
+        /// The address typed in, or null when the text is not an IPv4 address of four numbers: a
+        /// shorter text such as "192.168.0" would otherwise be read as 192.168.0.0.
         /// </summary>
         public IPAddress IPAddress
         {
-            get => IPAddress.TryParse(Text, out var address) && address.AddressFamily == AddressFamily.InterNetwork ? address : null;
+            get => Text.Split('.').Length == 4 && IPAddress.TryParse(Text, out var address) && address.AddressFamily == AddressFamily.InterNetwork ? address : null;
             set => Text = value?.ToString();
         }
     }
