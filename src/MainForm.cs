@@ -328,14 +328,13 @@ namespace Fortress.Pronect
 		}
 
 		/// <summary>
-		/// Maps the selected row back to a module by position, so the list view rows must stay in
-		/// the same order as DetectedModules; rows skipped as duplicate MAC entries would shift
-		/// this mapping.
+		/// Maps the selected row back to the first module with the row's MAC address, the one the
+		/// row was made from, so rows skipped as duplicate MAC entries do not shift this mapping.
 		/// </summary>
 		private HmsModule GetSelectedModule()
 		{
 			return listView1.SelectedItems.Count > 0
-				? _discovery.DetectedModules.ToArray()[listView1.SelectedItems[0].Index]
+				? _discovery.DetectedModules.FirstOrDefault(m => m.MacId.ToString() == listView1.SelectedItems[0].Name)
 				: null;
 		}
 

@@ -1,4 +1,6 @@
 using System.Net;
+using System.Net.NetworkInformation;
+using Fortress.Pronect.NetworkAdapter;
 using Xunit;
 
 namespace Fortress.Pronect.Tests
@@ -38,6 +40,25 @@ namespace Fortress.Pronect.Tests
 
             Assert.True(IPAddress.Parse("192.168.0.100").IsInSameSubnet(IPAddress.Parse("192.168.0.1"), mask));
             Assert.False(IPAddress.Parse("10.0.0.5").IsInSameSubnet(IPAddress.Parse("192.168.0.1"), mask));
+        }
+
+        [Fact]
+        public void IsOperational_IsFalseOnceTheAdapterIsGone()
+        {
+            var adapter = new NetworkInterfaceViewModel(new RemovedInterface());
+
+            Assert.False(adapter.IsOperational);
+            Assert.False(adapter.IsOperational);
+            Assert.Equal("removed", adapter.Interface.Name);
+        }
+
+        private class RemovedInterface : NetworkInterface
+        {
+            public override string Id => "removed";
+
+            public override string Name => "removed";
+
+            public override OperationalStatus OperationalStatus => OperationalStatus.Up;
         }
     }
 }

@@ -55,19 +55,21 @@ namespace Fortress.Pronect.NetworkAdapter
 
         /// <summary>
         /// Re-reads the interface before checking status, so the result reflects the current state
-        /// rather than the stored snapshot.
+        /// rather than the stored snapshot. A refresh that finds the adapter brings a new interface
+        /// object, so one that keeps the snapshot has been removed and is not operational.
         /// </summary>
         private bool GetIsOperational()
         {
+            var snapshot = Interface;
             Refresh();
-            return Interface.OperationalStatus == OperationalStatus.Up;
+            return Interface != snapshot && Interface.OperationalStatus == OperationalStatus.Up;
         }
 
         public void Refresh()
         {
-            // If the adapter has been removed, Interface becomes null and any later member access
-            // throws.
-            Interface = NetworkInterface.GetAllNetworkInterfaces().FirstOrDefault(i => i.Id == Interface.Id);
+            // If the adapter has been removed, Interface keeps its last snapshot, so its name and
+            // address can still be read and a later refresh finds the adapter again when it returns.
+            Interface = NetworkInterface.GetAllNetworkInterfaces().FirstOrDefault(i => i.Id == Interface.Id) ?? Interface;
         }
     }
 }
