@@ -32,7 +32,7 @@ namespace Fortress.Pronect
         public void Start(NetworkInterface networkInterface)
         {
             var ipAddress = networkInterface.GetIpAddress();
-            var broadcastAddress = ipAddress.GetHostAddress(new NetworkInterfaceViewModel(networkInterface).SubnetMask);
+            var broadcastAddress = ipAddress.GetBroadcastAddress(new NetworkInterfaceViewModel(networkInterface).SubnetMask);
             var timeout = TimeSpan.FromMilliseconds(_applicationSettings.DeviceScanTimeout);
 
             Task.Run(() =>

@@ -11,7 +11,7 @@ namespace Fortress.Pronect
     /// </summary>
     internal static class IpAddressExtensions
     {
-        public static IPAddress GetHostAddress(this IPAddress address, IPAddress subnetMask)
+        public static IPAddress GetBroadcastAddress(this IPAddress address, IPAddress subnetMask)
         {
             var ipAdressBytes = address.GetAddressBytes();
             var subnetMaskBytes = subnetMask.GetAddressBytes();
@@ -39,13 +39,13 @@ namespace Fortress.Pronect
                 throw new ArgumentException("Lengths of IP address and subnet mask do not match.");
             }
 
-            var broadcastAddress = new byte[ipAdressBytes.Length];
-            for (var i = 0; i < broadcastAddress.Length; i++)
+            var networkAddress = new byte[ipAdressBytes.Length];
+            for (var i = 0; i < networkAddress.Length; i++)
             {
-                broadcastAddress[i] = (byte)(ipAdressBytes[i] & (subnetMaskBytes[i]));
+                networkAddress[i] = (byte)(ipAdressBytes[i] & (subnetMaskBytes[i]));
             }
 
-            return new IPAddress(broadcastAddress);
+            return new IPAddress(networkAddress);
         }
 
         /// <summary>
