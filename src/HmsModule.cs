@@ -81,7 +81,7 @@ namespace Fortress.Pronect
             }
         }
 
-        public bool HasIPAddress => !IpAddress.Equals(IPAddress.Parse("0.0.0.0"));
+        public bool HasIPAddress => !IpAddress.Equals(IPAddress.Any);
 
         public ModuleStatus ModuleStatus { get; set; } = ModuleStatus.Ok;
 
