@@ -4,7 +4,6 @@ namespace Fortress.Pronect
 	using Fortress.Pronect.NetworkAdapter;
 	using Hms.Net.Module;
 	using NLog;
-	using Pronect;
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;

@@ -1,5 +1,4 @@
 using NLog;
-using Properties = Fortress.Pronect.Properties;
 
 namespace Fortress.Pronect
 {
@@ -27,7 +26,7 @@ namespace Fortress.Pronect
         void Save()
         {
             Properties.Settings.Default.Save();
-            Logger.Info($"Save");
+            Logger.Info("Save");
         }
     }
 }

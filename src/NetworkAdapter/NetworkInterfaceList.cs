@@ -23,7 +23,7 @@ namespace Fortress.Pronect.NetworkAdapter
 
         public void Refresh()
         {
-            _logger.Info($"Refresh");
+            _logger.Info("Refresh");
             // Cleared first so a refresh replaces entries rather than adding duplicates.
             _networkInterfaces.Clear();
 
