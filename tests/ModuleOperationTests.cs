@@ -16,16 +16,16 @@ using Xunit;
 namespace Fortress.Pronect.Tests
 {
     /// <summary>
-    /// The jobs through HmsDiscovery, HmsModule and EnIPDevice, against the module stand-in on
+    /// The module operations through HmsDiscovery, HmsModule and EnIPDevice, against the module stand-in on
     /// loopback: a scan from 127.0.0.1 goes to 127.255.255.255.
     /// </summary>
-    public class ModuleJobTests : IDisposable
+    public class ModuleOperationTests : IDisposable
     {
         private readonly StringWriter _standInOutput = new StringWriter();
         private readonly ModuleStandIn.ModuleStandIn _standIn;
         private readonly ApplicationSettings _settings = new ApplicationSettings();
 
-        public ModuleJobTests()
+        public ModuleOperationTests()
         {
             _standIn = new ModuleStandIn.ModuleStandIn(new[]
             {
