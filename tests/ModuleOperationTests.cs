@@ -16,8 +16,8 @@ using Xunit;
 namespace Fortress.Pronect.Tests
 {
     /// <summary>
-    /// The module operations through HmsDiscovery, HmsModule and EnIPDevice, against the module stand-in on
-    /// loopback: a scan from 127.0.0.1 goes to 127.255.255.255.
+    /// The module operations through HmsDiscovery, HmsModule and EnIPDevice, against the module
+    /// stand-in on loopback: a scan from 127.0.0.1 goes to 127.255.255.255.
     /// </summary>
     public class ModuleOperationTests : IDisposable
     {
